@@ -1,0 +1,71 @@
+using System;
+using FluentAvalonia.UI.Controls;
+using FluentAvalonia.UI.Windowing;
+using System.IO;
+using FluentAvalonia.Core;
+using FluentAvalonia.UI.Media.Animation;
+using Avalonia;
+using Avalonia.Animation.Easings;
+using VELRAREN.ViewModels;
+using VELRAREN.ViewModels.Pages;
+using Avalonia.Controls;
+using Avalonia.Controls.Templates;
+using Avalonia.Markup.Xaml;
+using Avalonia.Threading;
+using VELRAREN.Views.Pages;
+using Avalonia.Styling;
+using Microsoft.Extensions.Logging;
+
+namespace VELRAREN.Views
+{
+    public partial class MainWindow : AppWindow
+    {
+
+        public MainWindow()
+        {
+            InitializeComponent();
+            TitleBar.ExtendsContentIntoTitleBar = true;
+            TitleBar.TitleBarHitTestType = TitleBarHitTestType.Complex;
+            
+            var sectio = this.FindControl<NavigationView>("Sections");
+            // Subscribed before the selection below, so the first page is built by this handler.
+            sectio.SelectionChanged += OnNavViewItemSelectionChanged;
+          
+            // ElementAt throws if there are no menu items.
+            sectio.SelectedItem = sectio.MenuItems.ElementAt(0);
+        }
+
+        private void OnNavViewItemSelectionChanged(object? sender, NavigationViewSelectionChangedEventArgs e)
+        {
+            if (e.IsSettingsSelected)
+            {
+                (sender as NavigationView)!.Content = new SettingsPageView();
+               
+            }else if (e.SelectedItem is NavigationViewItem item)
+            {
+                ILoggerFactory loggerFactory = LoggerFactory.Create(builder => builder.AddConsole());
+                ILogger<MainWindow> logger = loggerFactory.CreateLogger<MainWindow>();
+                // The tag must equal the type name without its suffix: "OrdersPage" gives
+                // VELRAREN.Views.Pages.OrdersPageView and VELRAREN.ViewModels.OrdersPageViewModel.
+                string viewTypeName = $"VELRAREN.Views.Pages.{item.Tag}View";
+                string viewModelTypeName = $"VELRAREN.ViewModels.{item.Tag}ViewModel";
+               
+                // An unknown name returns null here, and CreateInstance then throws; both types
+                // need parameterless constructors.
+                Type viewModelType = Type.GetType(viewModelTypeName);
+                object viewModelInstance = Activator.CreateInstance(viewModelType);
+                
+               
+                Type viewType = Type.GetType(viewTypeName);
+                object viewInstance = Activator.CreateInstance(viewType);
+                
+                (sender as NavigationView)!.Content = viewInstance;
+                
+               
+                // Not awaited; the cast assumes every page view is a UserControl.
+                Dispatcher.UIThread.InvokeAsync(() => (viewInstance as UserControl)!.DataContext = viewModelInstance);
+               
+            }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.Primitives;
+using Avalonia.Markup.Xaml;
+using NetTopologySuite.Geometries;
+using VELRAREN.DB.Context.DBEntities;
+using VELRAREN.Enumerators.DB;
+using VELRAREN.Services;
+using VELRAREN.Views.Controls;
+
+namespace VELRAREN.Views.Pages;
+
+public partial class VelrarenPageView : UserControl
+{
+    public VelrarenPageView()
+    {
+        InitializeComponent();
+    }
+
+    /// <summary>
+    /// Throws InvalidCastException if DataContext holds another type; null stays null.
+    /// </summary>
+    public ViewModels.VelrarenPageViewModel ViewModel => (ViewModels.VelrarenPageViewModel)DataContext;
+
+    private void Save(object sender, Avalonia.Interactivity.RoutedEventArgs e)
+    {
+        // Saves the parent record before this page's record; keep this order.
+        ViewModel.ParentVm.Save();
+        ViewModel.Save();
+    }
+}
