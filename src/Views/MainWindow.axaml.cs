@@ -7,7 +7,6 @@ using FluentAvalonia.UI.Media.Animation;
 using Avalonia;
 using Avalonia.Animation.Easings;
 using VELRAREN.ViewModels;
-using VELRAREN.ViewModels.Pages;
 using Avalonia.Controls;
 using Avalonia.Controls.Templates;
 using Avalonia.Markup.Xaml;
@@ -18,16 +17,15 @@ using Microsoft.Extensions.Logging;
 
 namespace VELRAREN.Views
 {
-    public partial class MainWindow : AppWindow
+    public partial class MainWindow : FAAppWindow
     {
 
         public MainWindow()
         {
             InitializeComponent();
             TitleBar.ExtendsContentIntoTitleBar = true;
-            TitleBar.TitleBarHitTestType = TitleBarHitTestType.Complex;
             
-            var sectio = this.FindControl<NavigationView>("Sections");
+            var sectio = this.FindControl<FANavigationView>("Sections");
             // Subscribed before the selection below, so the first page is built by this handler.
             sectio.SelectionChanged += OnNavViewItemSelectionChanged;
           
@@ -35,13 +33,13 @@ namespace VELRAREN.Views
             sectio.SelectedItem = sectio.MenuItems.ElementAt(0);
         }
 
-        private void OnNavViewItemSelectionChanged(object? sender, NavigationViewSelectionChangedEventArgs e)
+        private void OnNavViewItemSelectionChanged(object? sender, FANavigationViewSelectionChangedEventArgs e)
         {
             if (e.IsSettingsSelected)
             {
-                (sender as NavigationView)!.Content = new SettingsPageView();
+                (sender as FANavigationView)!.Content = new SettingsPageView();
                
-            }else if (e.SelectedItem is NavigationViewItem item)
+            }else if (e.SelectedItem is FANavigationViewItem item)
             {
                 ILoggerFactory loggerFactory = LoggerFactory.Create(builder => builder.AddConsole());
                 ILogger<MainWindow> logger = loggerFactory.CreateLogger<MainWindow>();
@@ -59,7 +57,7 @@ namespace VELRAREN.Views
                 Type viewType = Type.GetType(viewTypeName);
                 object viewInstance = Activator.CreateInstance(viewType);
                 
-                (sender as NavigationView)!.Content = viewInstance;
+                (sender as FANavigationView)!.Content = viewInstance;
                 
                
                 // Not awaited; the cast assumes every page view is a UserControl.

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using VELRAREN.Helpers;
-using VELRAREN.Services;
 using Point = Avalonia.Point;
 using NtsPoint = NetTopologySuite.Geometries.Point;
 

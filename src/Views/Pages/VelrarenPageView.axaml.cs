@@ -3,9 +3,6 @@ using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
 using Avalonia.Markup.Xaml;
 using NetTopologySuite.Geometries;
-using VELRAREN.DB.Context.DBEntities;
-using VELRAREN.Enumerators.DB;
-using VELRAREN.Services;
 using VELRAREN.Views.Controls;
 
 namespace VELRAREN.Views.Pages;

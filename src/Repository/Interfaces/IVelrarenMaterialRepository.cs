@@ -1,0 +1,5 @@
+namespace VELRAREN.Repository.Interfaces;
+
+public interface IVelrarenMaterialRepository
+{
+}
