@@ -36,9 +36,15 @@ public class CustomerRepository: ICustomerRepository
 
     public Customer Get(int id)
     {
-        // Loads the Velraren with its materials and works, each with its catalogue item and unit.
-        // Returns null when no customer has this id.
+        // Loads the Velraren with its materials and works, each with its catalogue item and unit,
+        // its outline points and its terraces with theirs. Returns null when no customer has this id.
         return _provider.Customers
+            .AsSplitQuery()
+            .Include(c => c.Velraren)
+            .ThenInclude(x => x.PointsVelraren)
+            .Include(c => c.Velraren)
+            .ThenInclude(x => x.Terraces)
+            .ThenInclude(t => t.PointsTerrace)
             .Include(c => c.Velraren)
             .ThenInclude(x => x.VelrarenMaterials)
             .ThenInclude(m => m.Material)

@@ -36,11 +36,11 @@ public class WorkRepository : IWorkRepository
     }
 
     /// <summary>
-    /// Commits edits made to entities already tracked by this context. dbEditModel and id are not
-    /// read.
+    /// Copies the edited values of dbEditModel onto the stored work with this id and commits them.
     /// </summary>
     public bool Edit(Guid id, Work dbEditModel)
     {
+        _provider.Entry(Get(id)!).CurrentValues.SetValues(dbEditModel);
         _provider.SaveChanges();
         return true;
     }

@@ -16,13 +16,16 @@ namespace VELRAREN.ViewModels;
 public class OrdersPageViewModel : ReactiveObject
 {
     private readonly ICustomerRepository _customerRepository;
+    private readonly FoundationCalculatorDB _dbContext = new();
     public OrdersPageViewModel()
     {
-        _customerRepository = new Repository.CustomerRepository(new FoundationCalculatorDB());
+        _customerRepository = new Repository.CustomerRepository(_dbContext);
     }
 
     private ObservableCollection<CustomerDto> GetAllCustomers()
     {
+        // Rows read before are forgotten, so edits saved in a customer window show.
+        _dbContext.DetachAllEntities();
         List<CustomerDto> list = _customerRepository.GetAll().ConvertAll(CustomerDtoMapper.ToMap);
         return new ObservableCollection<CustomerDto>(list);
     }

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Linq;
+using NetTopologySuite.Geometries;
+using VELRAREN.Helpers;
 using VELRAREN.Models;
 
 namespace VELRAREN.ViewModels;
@@ -20,8 +23,31 @@ public class TerracePageViewModel : PageViewModelBase
     /// </summary>
     public int[] TerraceThicknesses { get; } = new int[] { 150, 250};
 
+    /// <summary>
+    /// The terrace outline's vertices, which the page's editor shows and moves.
+    /// </summary>
+    public ObservableCollection<Point> Points { get; }
+
     public TerracePageViewModel(CustomerDataWindowViewModel parentVm)
     {
         ParentVm = parentVm ?? throw new ArgumentNullException(nameof(parentVm));
+        // A slab without a terrace is given one, so that the page's choices are stored.
+        if (FirstTerrace is null)
+            Velraren.Terraces.Add(new Terrace());
+        Points = new(FirstTerrace!.PointsTerrace.Select(p => p.Vertex));
+    }
+
+    /// <summary>
+    /// Stores the outline's vertices in place of the terrace's stored ones, with its perimeter and
+    /// area, and saves the customer.
+    /// </summary>
+    public void Save()
+    {
+        FirstTerrace.PointsTerrace.Clear();
+        foreach (var point in Points)
+            FirstTerrace.PointsTerrace.Add(new PointTerrace { Vertex = point });
+        if (Outline.Measure(Points) is { } measure)
+            (FirstTerrace.Perimeter, FirstTerrace.Square) = measure;
+        ParentVm.Save();
     }
 }

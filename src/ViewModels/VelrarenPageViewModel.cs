@@ -1,4 +1,7 @@
 using System;
+using System.Collections.ObjectModel;
+using NetTopologySuite.Geometries;
+using VELRAREN.Helpers;
 
 namespace VELRAREN.ViewModels;
 
@@ -20,15 +23,28 @@ public class VelrarenPageViewModel : PageViewModelBase
         /// </summary>
         public int[] HeightRibs { get; } = new int[] { 200, 300 };
 
+        /// <summary>
+        /// The outline's vertices, which the page's editor shows and moves.
+        /// </summary>
+        public ObservableCollection<Point> Points { get; }
+
         public VelrarenPageViewModel(CustomerDataWindowViewModel parentVm)
         {
             ParentVm = parentVm ?? throw new ArgumentNullException(nameof(parentVm));
+            Points = new(Velraren.PointsVelraren.Select(p => p.Vertex));
         }
 
         /// <summary>
-        /// Has no body, so calling it changes nothing.
+        /// Stores the outline's vertices in place of the slab's stored ones, with its perimeter and
+        /// area, and saves the customer.
         /// </summary>
         public void Save()
         {
+            Velraren.PointsVelraren.Clear();
+            foreach (var point in Points)
+                Velraren.PointsVelraren.Add(new PointVelraren { Vertex = point });
+            if (Outline.Measure(Points) is { } measure)
+                (Velraren.Perimeter, Velraren.Square) = measure;
+            ParentVm.Save();
         }
     }

@@ -1,7 +1,9 @@
+using System.Collections.Specialized;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
 using VELRAREN.ViewModels;
+using VELRAREN.Views.Controls;
 
 namespace VELRAREN.Views.Pages;
 
@@ -22,9 +24,18 @@ public partial class TerracePageView : UserControl
     /// </summary>
     public TerracePageViewModel ViewModel => (TerracePageViewModel)DataContext!;
 
+    protected override void OnDataContextChanged(EventArgs e)
+    {
+        base.OnDataContextChanged(e);
+        // The editor shows and moves the terrace's outline.
+        var editor = this.FindControl<GraphicEditor>("editor")!;
+        editor.Points = ViewModel.Points;
+        editor.NewPointsLoaded(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+    }
+
     private void Save(object? sender, RoutedEventArgs e)
     {
-        // The parent view model does the saving.
-        ViewModel.ParentVm.Save();
+        // The page's view model stores the outline, then the parent view model saves.
+        ViewModel.Save();
     }
 }

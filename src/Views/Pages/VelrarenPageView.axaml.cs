@@ -1,3 +1,4 @@
+using System.Collections.Specialized;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
@@ -18,6 +19,14 @@ public partial class VelrarenPageView : UserControl
     /// Throws InvalidCastException if DataContext holds another type; null stays null.
     /// </summary>
     public ViewModels.VelrarenPageViewModel ViewModel => (ViewModels.VelrarenPageViewModel)DataContext;
+
+    protected override void OnDataContextChanged(EventArgs e)
+    {
+        base.OnDataContextChanged(e);
+        // The editor shows and moves the page's outline.
+        editor.Points = ViewModel.Points;
+        editor.NewPointsLoaded(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+    }
 
     private void Save(object sender, Avalonia.Interactivity.RoutedEventArgs e)
     {
