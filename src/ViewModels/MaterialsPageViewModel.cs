@@ -30,12 +30,7 @@ public class MaterialsPageViewModel : PageViewModelBase, IRepositoryViewer
     public VelrarenMaterial SelectedMaterial
     {
         get => selectedMaterial;
-        set
-        {
-            this.RaiseAndSetIfChanged(ref selectedMaterial, value);
-            // The list is refreshed on every selection change.
-            this.RaisePropertyChanged(nameof(AvalibleMaterials));
-        }
+        set => this.RaiseAndSetIfChanged(ref selectedMaterial, value);
     }
     
 

@@ -2,6 +2,7 @@ using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
 using Avalonia.Controls.Primitives;
+using VELRAREN.Models;
 using VELRAREN.ViewModels;
 namespace VELRAREN.Views.Pages;
 
@@ -27,7 +28,9 @@ public partial class WorksPageView : UserControl
     public void IncludeChanged(object sender, RoutedEventArgs e)
     {
         // The box binds one-way, so IsChecked holds the click's new state; the view model then
-        // changes the grid's selected work.
+        // changes the grid's selected work. The grid may not select the row whose box is clicked,
+        // so that row is selected first.
+        ViewModel.SelectedWork = (VelrarenWork)((CheckBox)sender).DataContext!;
         if ((sender as CheckBox).IsChecked.Value)
             ViewModel.AddSelectedWorkToVelraren();
         else
