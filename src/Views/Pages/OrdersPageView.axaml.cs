@@ -49,7 +49,6 @@ public partial class OrdersPageView : UserControl
         ViewModel.RemoveItemClick();
         dataGrid.AutoGenerateColumns = false;
         dataGrid.IsVisible = false;
-        dataGrid.AutoGenerateColumns = true;
         dataGrid.IsVisible = true;
     }
 
