@@ -17,9 +17,4 @@ public static class PerformanceHelper
         lock (Points)
             Points.Add((name, Clock.Elapsed));
     }
-
-    public static IReadOnlyList<(string Name, TimeSpan Time)> TimePoints
-    {
-        get { lock (Points) return Points.ToList(); }
-    }
 }
