@@ -29,6 +29,7 @@ public class PriceWorkPageViewModel : ReactiveObject
     private int _price;
     private int _count;
     private UnitDto _selectUnit;
+    private List<UnitDto>? _units;
 
     public PriceWorkPageViewModel()
     {
@@ -86,8 +87,11 @@ public class PriceWorkPageViewModel : ReactiveObject
     /// </summary>
     public string UnitDtoName => _selectUnit.Name;
 
+    /// <summary>
+    /// One list for both unit boxes, so a unit chosen in one is an item of the other.
+    /// </summary>
     public List<UnitDto> Units =>
-        _unitRepository.GetAll().ConvertAll(x => new UnitDtoMapper().ToMap(x));
+        _units ??= _unitRepository.GetAll().ConvertAll(x => new UnitDtoMapper().ToMap(x));
 
     public void OnAddButtonClicked()
     {
