@@ -82,6 +82,7 @@ public class ViewTests
         Line[] Sides(GraphicEditor of) => of.GetLogicalDescendants().OfType<Line>().ToArray();
 
         Assert.True(editor.IsFigureClosed);
+        Assert.True(view.GetLogicalDescendants().OfType<Button>().Single(b => (string?)b.Content == "Сохранить").IsEnabled);
         Assert.Equal(new[] { "500,200-500,500", "500,500-100,500", "100,500-100,200", "100,200-500,200" },
             Sides(editor).Select(l => $"{l.StartPoint.X},{l.StartPoint.Y}-{l.EndPoint.X},{l.EndPoint.Y}"));
 
