@@ -1,6 +1,7 @@
 using Avalonia.Controls;
 using Avalonia.Controls.Shapes;
 using Avalonia.Headless;
+using Avalonia.Input;
 using Avalonia.Interactivity;
 using Avalonia.LogicalTree;
 using Microsoft.EntityFrameworkCore;
@@ -96,5 +97,61 @@ public class ViewTests
         segment.NewPointsLoaded(this, new(System.Collections.Specialized.NotifyCollectionChangedAction.Reset));
         Assert.Single(Sides(segment));
         Assert.False(segment.IsFigureClosed);
+    }, CancellationToken.None);
+
+    [Fact]
+    public Task RemovingAVertexAndJoiningAlignedEndsKeepOutlinesClosed() => Session.Dispatch(() =>
+    {
+        // Two editors on screen, each holding a loaded 400×300 rectangle.
+        GraphicEditor ShownRectangle()
+        {
+            var editor = new GraphicEditor { Points = new() { new Point(500, 200), new Point(500, 500), new Point(100, 500), new Point(100, 200) } };
+            editor.NewPointsLoaded(this, new(System.Collections.Specialized.NotifyCollectionChangedAction.Reset));
+            new Window { Width = 1200, Height = 800, Content = editor }.Show();
+            return editor;
+        }
+        var slab = ShownRectangle();
+        var terrace = ShownRectangle();
+        int SideCount(GraphicEditor of) => of.GetLogicalDescendants().OfType<Line>().Count();
+        // The editor fills its window, so the pointer is placed in the editor's own coordinates,
+        // which it reads.
+        void RightClick(GraphicEditor on, double x, double y)
+        {
+            TopLevel.GetTopLevel(on)!.MouseDown(new(x, y), MouseButton.Right);
+            TopLevel.GetTopLevel(on)!.MouseUp(new(x, y), MouseButton.Right);
+        }
+
+        // A right-click beside the lines, on the vertex at (500,500), joins its neighbours into a
+        // closed triangle; the other editor keeps its rectangle.
+        RightClick(slab, 503, 503);
+        Assert.Equal(3, SideCount(slab));
+        Assert.True(slab.IsFigureClosed);
+        Assert.Equal(4, SideCount(terrace));
+
+        // With the left side removed, its upper free end dragged straight down onto the lower
+        // free end joins them.
+        RightClick(terrace, 101, 350);
+        Assert.False(terrace.IsFigureClosed);
+        var window = TopLevel.GetTopLevel(terrace)!;
+        window.MouseDown(new(103, 203), MouseButton.Left);
+        window.MouseMove(new(100, 495), RawInputModifiers.LeftMouseButton);
+        window.MouseUp(new(100, 495), MouseButton.Left);
+        Assert.Equal(3, SideCount(terrace));
+        Assert.True(terrace.IsFigureClosed);
+
+        // An editor whose window is closed is no longer held by the editors' shared events.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        WeakReference Closed()
+        {
+            var editor = ShownRectangle();
+            ((Window)TopLevel.GetTopLevel(editor)!).Close();
+            return new WeakReference(editor);
+        }
+        var closed = Closed();
+        Avalonia.Threading.Dispatcher.UIThread.RunJobs();
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        GC.Collect();
+        Assert.False(closed.IsAlive);
     }, CancellationToken.None);
 }

@@ -251,6 +251,9 @@ namespace VELRAREN.Views.Controls
         {
             // Neighbours must be unlinked before removal, or they would still reference this edge.
             DisconnectEdgeWithDestroy();
+            // The ellipses stay readable for DestroyVertex, but no longer move this edge.
+            if (startEllipse is not null) startEllipse.PropertyChanged -= EllipseMoved;
+            if (endEllipse is not null) endEllipse.PropertyChanged -= EllipseMoved;
 
             canvas.Children.Remove(Line);
             canvas.Children.Remove(LengthBox);
@@ -370,7 +373,8 @@ namespace VELRAREN.Views.Controls
         /// <summary>
         /// With fromLine, only this edge's reference to the ellipse is cleared and the ellipse is
         /// reported removed. Otherwise a vertex joining edge1 and edge2 is deleted: edge2 is
-        /// destroyed and edge1 is stretched to edge2's far end, inheriting its neighbour there.
+        /// destroyed and edge1 is stretched to edge2's far end, inheriting its neighbour there, which
+        /// is linked back to edge1.
         /// </summary>
         public static void DestroyVertex(Ellipse ellipse, GraphicEdge edge1, GraphicEdge edge2, Canvas canvas, bool fromLine = false)
         {
@@ -403,27 +407,28 @@ namespace VELRAREN.Views.Controls
                         edge1.StartEllipse = edge2.EndEllipse;
                         edge1.StartPoint = edge2.EndPoint;
                         edge1.ConnectedStartEdge = edge2_2;
-
+                        if (edge2_2 is not null) ConnectEdges(edge1, edge2_2, canvas);
                     }
                     else if (ReferenceEquals(edge1.EndPoint, edge2.StartPoint))
                     {
                         edge1.EndEllipse = edge2.EndEllipse;
                         edge1.EndPoint = edge2.EndPoint;
                         edge1.ConnectedEndEdge = edge2_2;
-
+                        if (edge2_2 is not null) ConnectEdges(edge1, edge2_2, canvas);
                     }
                     else if (ReferenceEquals(edge1.StartPoint, edge2.EndPoint))
                     {
                         edge1.StartEllipse = edge2.StartEllipse;
                         edge1.StartPoint = edge2.StartPoint;
                         edge1.ConnectedStartEdge = edge2_1;
+                        if (edge2_1 is not null) ConnectEdges(edge1, edge2_1, canvas);
                     }
                     else if (ReferenceEquals(edge1.EndPoint, edge2.EndPoint))
                     {
                         edge1.EndEllipse = edge2.StartEllipse;
                         edge1.EndPoint = edge2.StartPoint;
                         edge1.ConnectedEndEdge = edge2_1;
-
+                        if (edge2_1 is not null) ConnectEdges(edge1, edge2_1, canvas);
                     }
                 }
                 else
