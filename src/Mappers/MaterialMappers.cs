@@ -9,6 +9,7 @@ public static class MaterialDtoMapper
 {
     public static MaterialDto ToMap(Models.Material material) => new()
     {
+        Id = material.Id,
         Name = material.Name,
         Price = material.Price,
         Unit = material.Unit is null ? null : new UnitDtoMapper().ToMap(material.Unit)

@@ -99,9 +99,9 @@ public class PriceMaterialViewModel : ReactiveObject
 
     public void RemoveButtonClicked()
     {
-        // The material is found by name, so the first match wins when names repeat. First throws
-        // if none match, and a selected item is required.
-        _materialRepository.Remove(_materialRepository.GetAll().First(x => x.Name == _selectMaterialItem.Name).Id);
+        // The material is found by the selected row's Id. First throws if none match, and a
+        // selected item is required.
+        _materialRepository.Remove(_materialRepository.GetAll().First(x => x.Id == _selectMaterialItem.Id).Id);
         this.RaisePropertyChanged(nameof(Materials));
     }
     

@@ -94,7 +94,7 @@ public class PriceListTests
     }
 
     [Fact]
-    public void RemoveMaterialTakesTheOneWhoseNameWasSelected()
+    public void RemoveMaterialTakesTheSelectedOneEvenWhenNamesRepeat()
     {
         AddMaterial("Щебень", 700);
         AddMaterial("Гравий", 800);
@@ -106,5 +106,12 @@ public class PriceListTests
         var names = new PriceMaterialViewModel().Materials.Select(m => m.Name).ToList();
         Assert.Contains("Щебень", names);
         Assert.DoesNotContain("Гравий", names);
+
+        new PriceMaterialViewModel { Name = "Щебень", Price = 900 }.OnAddButtonClicked();
+        prices = new PriceMaterialViewModel();
+        prices.SelectMaterialItem = prices.Materials.Single(m => m.Name == "Щебень" && m.Price == 900);
+        prices.RemoveButtonClicked();
+
+        Assert.Equal(700, new PriceMaterialViewModel().Materials.Single(m => m.Name == "Щебень").Price);
     }
 }

@@ -6,6 +6,7 @@ namespace VELRAREN.ModelsDto.Dto;
 /// </summary>
 public class MaterialDto
 {
+    public Guid Id { get; set; }
     public string Name { get; set; }
     public double Price { get; set; }
     public int Count { get; set; }
