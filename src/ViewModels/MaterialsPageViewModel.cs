@@ -53,7 +53,9 @@ public class MaterialsPageViewModel : PageViewModelBase, IRepositoryViewer
 
     public void AddSelectedMaterialToVelraren()
     {
-        // The in-memory collection is updated first, then the row is stored.
+        // The in-memory collection is updated first, then the row is stored; a material already
+        // in the slab is not added again.
+        if (ParentVm.Customer.Velraren.VelrarenMaterials.Contains(SelectedMaterial)) return;
         ParentVm.Customer.Velraren.VelrarenMaterials.Add(SelectedMaterial);
         _velrarenMaterialRepository.Create(SelectedMaterial);
     }

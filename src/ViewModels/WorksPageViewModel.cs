@@ -32,7 +32,9 @@ public class WorksPageViewModel : PageViewModelBase, IRepositoryViewer
 
     public void AddSelectedWorkToVelraren()
     {
-        // The in-memory collection is updated first, then the row is stored.
+        // The in-memory collection is updated first, then the row is stored; a work already in
+        // the slab is not added again.
+        if (ParentVm.Customer.Velraren.VelrarenWorks.Contains(SelectedWork)) return;
         ParentVm.Customer.Velraren.VelrarenWorks.Add(SelectedWork);
         _velrarenWorkRepository.Create(SelectedWork);
     }

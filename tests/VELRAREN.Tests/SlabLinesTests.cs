@@ -32,6 +32,9 @@ public class SlabLinesTests
         page.SelectedMaterial = page.AvalibleMaterials.Single(m => m.Material.Name == "Бетон М300");
         page.SelectedMaterial.CountEdit = 12;
         page.AddSelectedMaterialToVelraren();
+        // Ticking a material that the slab already holds adds no second line.
+        page.AddSelectedMaterialToVelraren();
+        Assert.Single(window.Customer.Velraren.VelrarenMaterials);
         window.Save();
 
         var line = Open(window.Customer.Id).Item1.Customer.Velraren.VelrarenMaterials.Single();
@@ -47,6 +50,8 @@ public class SlabLinesTests
         page.SelectedWork = page.AvalibleWorks.Single(w => w.Work.Name == "Заливка плиты");
         page.SelectedWork.CountEdit = 3;
         page.AddSelectedWorkToVelraren();
+        page.AddSelectedWorkToVelraren();
+        Assert.Single(window.Customer.Velraren.VelrarenWorks);
         window.Save();
 
         var line = Open(window.Customer.Id).Item1.Customer.Velraren.VelrarenWorks.Single();
