@@ -41,7 +41,7 @@ namespace VELRAREN.Views
                
             }else if (e.SelectedItem is FANavigationViewItem item)
             {
-                ILoggerFactory loggerFactory = LoggerFactory.Create(builder => builder.AddConsole());
+                using ILoggerFactory loggerFactory = LoggerFactory.Create(builder => builder.AddConsole());
                 ILogger<MainWindow> logger = loggerFactory.CreateLogger<MainWindow>();
                 // The tag must equal the type name without its suffix: "OrdersPage" gives
                 // VELRAREN.Views.Pages.OrdersPageView and VELRAREN.ViewModels.OrdersPageViewModel.
