@@ -7,14 +7,15 @@ namespace VELRAREN.ViewModels;
 public class ViewModelBase : ReactiveObject
 {
     /// <summary>
-    /// Hides ReactiveObject's event. OnPropertyChanged raises only this one, while
-    /// RaiseAndSetIfChanged raises the inherited one.
+    /// Hides ReactiveObject's event. OnPropertyChanged raises this one and the inherited one,
+    /// which bindings use; RaiseAndSetIfChanged raises only the inherited one.
     /// </summary>
     public new event PropertyChangedEventHandler? PropertyChanged;
 
     protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
     {
         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        this.RaisePropertyChanged(propertyName);
     }
     
 }
