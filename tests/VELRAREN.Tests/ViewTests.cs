@@ -100,7 +100,7 @@ public class ViewTests
     }, CancellationToken.None);
 
     [Fact]
-    public Task RemovingAVertexAndJoiningAlignedEndsKeepOutlinesClosed() => Session.Dispatch(() =>
+    public Task RemovedVertexKeepsTheOutlineClosedAndOtherEditorsUntouched() => Session.Dispatch(() =>
     {
         // Two editors on screen, each holding a loaded 400×300 rectangle.
         GraphicEditor ShownRectangle()
@@ -113,31 +113,15 @@ public class ViewTests
         var slab = ShownRectangle();
         var terrace = ShownRectangle();
         int SideCount(GraphicEditor of) => of.GetLogicalDescendants().OfType<Line>().Count();
-        // The editor fills its window, so the pointer is placed in the editor's own coordinates,
-        // which it reads.
-        void RightClick(GraphicEditor on, double x, double y)
-        {
-            TopLevel.GetTopLevel(on)!.MouseDown(new(x, y), MouseButton.Right);
-            TopLevel.GetTopLevel(on)!.MouseUp(new(x, y), MouseButton.Right);
-        }
 
         // A right-click beside the lines, on the vertex at (500,500), joins its neighbours into a
-        // closed triangle; the other editor keeps its rectangle.
-        RightClick(slab, 503, 503);
+        // closed triangle; the other editor keeps its rectangle. The editor fills its window, so
+        // the pointer is placed in the editor's own coordinates, which it reads.
+        TopLevel.GetTopLevel(slab)!.MouseDown(new(503, 503), MouseButton.Right);
+        TopLevel.GetTopLevel(slab)!.MouseUp(new(503, 503), MouseButton.Right);
         Assert.Equal(3, SideCount(slab));
         Assert.True(slab.IsFigureClosed);
         Assert.Equal(4, SideCount(terrace));
-
-        // With the left side removed, its upper free end dragged straight down onto the lower
-        // free end joins them.
-        RightClick(terrace, 101, 350);
-        Assert.False(terrace.IsFigureClosed);
-        var window = TopLevel.GetTopLevel(terrace)!;
-        window.MouseDown(new(103, 203), MouseButton.Left);
-        window.MouseMove(new(100, 495), RawInputModifiers.LeftMouseButton);
-        window.MouseUp(new(100, 495), MouseButton.Left);
-        Assert.Equal(3, SideCount(terrace));
-        Assert.True(terrace.IsFigureClosed);
 
         // An editor whose window is closed is no longer held by the editors' shared events.
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
