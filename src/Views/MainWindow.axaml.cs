@@ -25,12 +25,12 @@ namespace VELRAREN.Views
             InitializeComponent();
             TitleBar.ExtendsContentIntoTitleBar = true;
             
-            var sectio = this.FindControl<FANavigationView>("Sections");
+            var sections = this.FindControl<FANavigationView>("Sections");
             // Subscribed before the selection below, so the first page is built by this handler.
-            sectio.SelectionChanged += OnNavViewItemSelectionChanged;
+            sections.SelectionChanged += OnNavViewItemSelectionChanged;
           
             // ElementAt throws if there are no menu items.
-            sectio.SelectedItem = sectio.MenuItems.ElementAt(0);
+            sections.SelectedItem = sections.MenuItems.ElementAt(0);
         }
 
         private void OnNavViewItemSelectionChanged(object? sender, FANavigationViewSelectionChangedEventArgs e)
