@@ -39,7 +39,6 @@ public partial class PriceMaterialView : UserControl
 
     private void ButtonDelete_OnCLick(object? sender, RoutedEventArgs e)
     {
-        DataGrid dataGrid = this.FindControl<DataGrid>("DataGrid");
         PriceMaterialViewModel priceMaterialViewModel = this.DataContext as PriceMaterialViewModel;
         priceMaterialViewModel.RemoveButtonClicked();
         // Reuses the close handler to put the buttons and form back in their starting state.

@@ -83,7 +83,6 @@ namespace VELRAREN.Views.Pages
         /// </summary>
         private void AddWork_OnClick (object? sender, RoutedEventArgs e)
         {
-            var grid = this.FindControl<DataGrid>("DataGrid");
             // The page expects a PriceWorkPageViewModel as DataContext. Any other type gives null
             // here, and the call below throws.
             var viewModel = DataContext as PriceWorkPageViewModel;
@@ -97,7 +96,6 @@ namespace VELRAREN.Views.Pages
         /// </summary>
         private void EditSave_OnClick(object? sender, RoutedEventArgs e)
         {
-            var grid = this.FindControl<DataGrid>("DataGrid");
             var viewModel = DataContext as PriceWorkPageViewModel;
             viewModel.EditSaveButtonClicked();
             ButtonClose_OnClick(sender, e);
@@ -107,7 +105,6 @@ namespace VELRAREN.Views.Pages
         /// </summary>
         private void Remove_OnClick (object? sender, RoutedEventArgs e)
         {
-            var grid = this.FindControl<DataGrid>("DataGrid");
             var viewModel = DataContext as PriceWorkPageViewModel;
             viewModel.RemoveButtonClicked();
             ButtonClose_OnClick(sender, e);
