@@ -66,7 +66,7 @@ public class CustomerRepository: ICustomerRepository
     {
         Customer dbCustomer = dbEditModel.DbCustomer;
         // Returns false without saving when the DTO has no linked entity.
-        if (dbCustomer is null || dbCustomer.Equals(null))
+        if (dbCustomer is null)
             return false;
             
         dbCustomer.UpdateFields(dbEditModel);
@@ -80,7 +80,7 @@ public class CustomerRepository: ICustomerRepository
     {
         var customer =  _provider.Customers.FirstOrDefault(x => x.Id == id);
         // Returns false when no customer has this id.
-        if (customer is null || customer.Equals(null))
+        if (customer is null)
             return false;
         _provider.Remove(customer);
         _provider.SaveChanges();
