@@ -389,46 +389,46 @@ namespace VELRAREN.Views.Controls
             else
             {
                 // Read before edge2 is destroyed, because DestroyLine clears these links.
-                var edge2_1 = edge2?.ConnectedStartEdge;
-                var edge2_2 = edge2?.ConnectedEndEdge;
+                var edge2StartNeighbour = edge2?.ConnectedStartEdge;
+                var edge2EndNeighbour = edge2?.ConnectedEndEdge;
 
                 // Checked before destruction for the same reason; if the edges form a triangle,
                 // merging them would fold the third side onto itself, so both are destroyed.
-                bool has_triangle = HasTriangle(edge1, edge2);
+                bool hasTriangle = HasTriangle(edge1, edge2);
 
                 edge2?.DestroyLine();
 
                 // Reference comparisons still work after DestroyLine, because without recreation
                 // the shared point objects are left in place.
-                if (edge1 is not null && edge2 is not null && !has_triangle)
+                if (edge1 is not null && edge2 is not null && !hasTriangle)
                 {
                     if (ReferenceEquals(edge1.StartPoint, edge2.StartPoint))
                     {
                         edge1.StartEllipse = edge2.EndEllipse;
                         edge1.StartPoint = edge2.EndPoint;
-                        edge1.ConnectedStartEdge = edge2_2;
-                        if (edge2_2 is not null) ConnectEdges(edge1, edge2_2, canvas);
+                        edge1.ConnectedStartEdge = edge2EndNeighbour;
+                        if (edge2EndNeighbour is not null) ConnectEdges(edge1, edge2EndNeighbour, canvas);
                     }
                     else if (ReferenceEquals(edge1.EndPoint, edge2.StartPoint))
                     {
                         edge1.EndEllipse = edge2.EndEllipse;
                         edge1.EndPoint = edge2.EndPoint;
-                        edge1.ConnectedEndEdge = edge2_2;
-                        if (edge2_2 is not null) ConnectEdges(edge1, edge2_2, canvas);
+                        edge1.ConnectedEndEdge = edge2EndNeighbour;
+                        if (edge2EndNeighbour is not null) ConnectEdges(edge1, edge2EndNeighbour, canvas);
                     }
                     else if (ReferenceEquals(edge1.StartPoint, edge2.EndPoint))
                     {
                         edge1.StartEllipse = edge2.StartEllipse;
                         edge1.StartPoint = edge2.StartPoint;
-                        edge1.ConnectedStartEdge = edge2_1;
-                        if (edge2_1 is not null) ConnectEdges(edge1, edge2_1, canvas);
+                        edge1.ConnectedStartEdge = edge2StartNeighbour;
+                        if (edge2StartNeighbour is not null) ConnectEdges(edge1, edge2StartNeighbour, canvas);
                     }
                     else if (ReferenceEquals(edge1.EndPoint, edge2.EndPoint))
                     {
                         edge1.EndEllipse = edge2.StartEllipse;
                         edge1.EndPoint = edge2.StartPoint;
-                        edge1.ConnectedEndEdge = edge2_1;
-                        if (edge2_1 is not null) ConnectEdges(edge1, edge2_1, canvas);
+                        edge1.ConnectedEndEdge = edge2StartNeighbour;
+                        if (edge2StartNeighbour is not null) ConnectEdges(edge1, edge2StartNeighbour, canvas);
                     }
                 }
                 else
@@ -454,8 +454,8 @@ namespace VELRAREN.Views.Controls
                 return false;
             
             // Picks edge1's neighbour at the end that does not touch edge2.
-            var e1_oe = edge1.ConnectedStartEdge == edge2 ? edge1.ConnectedEndEdge : edge1.ConnectedStartEdge;
-            return edge1.Connected(edge2) && e1_oe is not null && edge2.Connected(e1_oe);
+            var edge1OtherNeighbour = edge1.ConnectedStartEdge == edge2 ? edge1.ConnectedEndEdge : edge1.ConnectedStartEdge;
+            return edge1.Connected(edge2) && edge1OtherNeighbour is not null && edge2.Connected(edge1OtherNeighbour);
         }
 
         public void ChangeLength(object sender, NumericUpDownValueChangedEventArgs e)
