@@ -39,7 +39,7 @@ namespace VELRAREN.Views.Pages
         /// <summary>
         /// Открывает панель добавления нового вида работы <para/>
         /// </summary> 
-        private void Button_OnClick(object? sender, RoutedEventArgs e)
+        private void ButtonAdd_OnClick(object? sender, RoutedEventArgs e)
         {
             // Делает кнопки Добавить и Удалить невидимыми
             _btnAdd.IsVisible = false;
